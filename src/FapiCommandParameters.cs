@@ -27,7 +27,7 @@ namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts
             unchecked
             {
                 // ReSharper disable once NonReadonlyMemberInGetHashCode
-                return base.GetHashCode() * 397 ^ (this.Parameters?.GetHashCode() ?? 0);
+                return this.Parameters?.Aggregate(base.GetHashCode() * 397, (a, p) => a * 397 ^ p.GetHashCode()) ?? base.GetHashCode() * 397;
             }
         }
 

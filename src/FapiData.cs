@@ -43,7 +43,7 @@ namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts
             
             // ErrorCode is left out, so two items that differ only in their error code compare
             // equal.
-            return Identity.Equals(other.Identity) && Value.Equals(other.Value);
+            return Identity.Equals(other.Identity) && Equals(Value, other.Value);
         }
 
         public override int GetHashCode()

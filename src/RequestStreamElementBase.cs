@@ -186,7 +186,7 @@ namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts
         public void SetValue(int bitcount, int shift, int radixPos, bool signed, double valToSet, string parameterName = "unknown")
         {
             var tempVal = FloatToFix(valToSet, bitcount, radixPos, signed, parameterName);
-            SetValue(bitcount, shift, tempVal);
+            SetValue(bitcount, shift, tempVal, parameterName);
         }
 
         public void SetValue(int bitCount, int shift, UInt64 valToSet, string parameterName = "unknown")
