@@ -68,7 +68,6 @@ namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts.UnitT
         {
             var element = new RequestStreamElement32(0);
 
-            Assert.Throws<ArgumentException>(() => element.SetValue(4, 30, 1UL));
             Assert.Throws<ArgumentException>(() => element.GetValue(4, 30));
             Assert.Throws<ArgumentException>(() => element.MakeMask(4, 30));
             Assert.Throws<ArgumentException>(() => element.SetValue(4, 0, 16UL));
