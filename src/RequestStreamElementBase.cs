@@ -259,10 +259,11 @@ namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts
             }
             
             // Negative scaled values are kept in two's complement cut to the field width, e.g. -8
-            // in 8 bits becomes 0xF8.
+            // in 8 bits becomes 0xF8; values below the field's minimum, e.g. -129 in 8 bits, are
+            // rejected.
             if (tempVal < 0) // 2er Komplement MSB bei 2^63 ist ein 1 dann wird das überprüft //Annahme 1xxx xxxx entspricht positiv 01111 negativ immer 1
             {
-                if ((tempVal & (Int64)tempMask) == 0)
+                if (tempVal < -(Int64)(tempMask >> 1) - 1)
                 {
                     throw new ArgumentException("ParameterName: " + parameterName + " - Negative value does not fit into given Mask");
                 }
@@ -274,8 +275,9 @@ namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts
                 retVal = (UInt64)tempVal;
             }
             
-            // Positive values wider than the field are rejected, e.g. 256 in an 8-bit field.
-            if (retVal > tempMask)
+            // Positive values wider than the field are rejected, e.g. 256 in an 8-bit field, or 128
+            // when the field is signed.
+            if (tempVal >= 0 && retVal > (signed ? tempMask >> 1 : tempMask))
             {
                 throw new ArgumentException("ParameterName: " + parameterName + " - Value too large to store"); // retVal = 255 (tempMask)
             }

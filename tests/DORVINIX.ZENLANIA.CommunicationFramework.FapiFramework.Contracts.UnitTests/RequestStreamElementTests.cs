@@ -72,6 +72,8 @@ namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts.UnitT
             Assert.Throws<ArgumentException>(() => element.MakeMask(4, 30));
             Assert.Throws<ArgumentException>(() => element.SetValue(4, 0, 16UL));
             Assert.Throws<ArgumentException>(() => element.SetValue(8, 0, 0, false, -1.0));
+            Assert.Throws<ArgumentException>(() => element.SetValue(8, 0, 0, true, -129.0));
+            Assert.Throws<ArgumentException>(() => element.SetValue(8, 0, 0, true, 128.0));
             var error = Assert.Throws<ArgumentException>(() => element.SetValue(4, 30, 0, false, 1.0, "speed"));
             Assert.Contains("speed", error.Message);
             Assert.Equal(0u, element.Value);
