@@ -174,9 +174,9 @@ namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts
 
             // 3 - (n+m) for value
             // eg.f. 1 – 8 -> 5.3 -> n = 5, m = 3
-            double odervar = ((double) ((ulong) 1 << radixPosition));
+            double divisor = (ulong) 1 << radixPosition;
             // eg.f.: 1 / 2^3 -> resolution 0,125 -> lowest significant expressible
-            return (double)intVal / odervar;
+            return intVal / divisor;
         }
 
         /// <summary>
