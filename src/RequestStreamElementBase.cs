@@ -238,16 +238,14 @@ namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts
         {
             UInt64 retVal = 0;
 
-            var numBits = BitCount;
-
             var tempMask = BitCountToMask(bitCount); // setzt Maske um anzulegen
             var divVal = (UInt64)0x1 << radixPos; // division for the into the resolution
             // UInt64 because divVal < 0 not allowed.
 
-            var tempVal = (Int64)(valToSet *  (UInt64)divVal);
+            var tempVal = (Int64)(valToSet *  divVal);
 
             // A field wider than the element cannot be stored at all.
-            if (bitCount > numBits) // format like Unit16/32/64 (int, uint, long)
+            if (bitCount > BitCount) // format like Unit16/32/64 (int, uint, long)
             {
                 throw new ArgumentOutOfRangeException("ParameterName: " + parameterName + " - Value too large.");
             }
