@@ -75,13 +75,13 @@ namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts
         {
             // Commands have no vector index, so each command id can be added only once per
             // service.
-            var outputElem = new CommandBuilder(this, id);
-            if (_elementBuilders.Contains(outputElem, _elementBuilderComparer))
+            var commandElem = new CommandBuilder(this, id);
+            if (_elementBuilders.Contains(commandElem, _elementBuilderComparer))
             {
                 throw new ArgumentException($"Command with id {id} has already been added");
             }
-            this._elementBuilders.Add(outputElem);
-            return outputElem;
+            this._elementBuilders.Add(commandElem);
+            return commandElem;
         }
 
         /// <summary>
