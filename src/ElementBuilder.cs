@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
-[assembly: InternalsVisibleTo("DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts.UnitTests")]
 namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts
 {
     /// <summary>

@@ -1,9 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-
-[assembly:
-    InternalsVisibleTo(
-        "DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts.UnitTests")]
 
 namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts
 {

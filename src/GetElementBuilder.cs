@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-
-[assembly:
-    InternalsVisibleTo(
-        "DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts.UnitTests")]
 
 namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts
 {

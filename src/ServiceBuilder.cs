@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
-[assembly: InternalsVisibleTo("DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts.UnitTests")]
 namespace DORVINIX.ZENLANIA.CommunicationFramework.FapiFramework.Contracts
 {
     /// <summary>
